@@ -1,0 +1,15 @@
+using UnityEngine;
+using ArabicSupport;
+
+public class LanguageB : MonoBehaviour {
+
+
+	void OnMouseUp() {
+		// Ignored while the consent dialog is on screen.
+		if (GameObject.Find ("Consent"))
+			return;
+		StartMenu menu;
+		menu= (StartMenu)GameObject.Find("Terrain").GetComponent<StartMenu>();
+		menu.showLanguages(true);
+	}
+}

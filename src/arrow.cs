@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class arrow : MonoBehaviour
+{
+    public Material clicked;
+    private Material normal;
+    // Use this for initialization
+    void Start()
+    {
+        // Keeps the starting material to restore on release.
+        normal = GetComponent<Renderer>().material;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void OnMouseUp()
+    {
+        GetComponent<Renderer>().material = normal;
+    }
+
+    void OnMouseDown()
+    {
+        int temp = PlayerPrefs.GetInt("Sensitivity");
+
+        // Sensitivity moves in steps of 5 between 5 and 100, e.g. 50 becomes 45. Other object
+        // names store the value unchanged but still show the clicked material.
+        if (name.Equals("left"))
+        {
+            if (temp == 5)
+                return;
+            else
+                temp -= 5;
+        }
+        else if (name.Equals("right"))
+        {
+            if (temp == 100)
+                return;
+            else
+                temp += 5;
+        }
+
+        PlayerPrefs.SetInt("Sensitivity", temp);
+        GameObject.Find("Percent").GetComponent<TextMesh>().text = PlayerPrefs.GetInt("Sensitivity") + " %";
+
+        GetComponent<Renderer>().material = clicked;
+    }
+}
