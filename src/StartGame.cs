@@ -138,6 +138,7 @@ public class StartGame : MonoBehaviour{
 	}
 	
 	void Start(){
+		Time.timeScale = 1;
 		
 		for (int i=0; i<ufolights.Length; i++) {
 			// The scene needs lights named ufolight1 to ufolight13.
@@ -170,6 +171,7 @@ public class StartGame : MonoBehaviour{
 		audioTex = GameObject.Find ("audioonTex");
 		if (audioOn) {
 			audioTex.GetComponent<Renderer>().material.mainTexture = ticked;
+			AudioListener.volume = 1;
 		} else {
 			audioTex.GetComponent<Renderer>().material.mainTexture = unticked;
 			AudioListener.volume = 0;
