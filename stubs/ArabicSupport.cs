@@ -12,7 +12,7 @@ namespace ArabicSupport
 		// How many forms each letter from U+0621 to U+064A has in Unicode's presentation forms B,
 		// which list them in that order from U+FE80: 1 isolated only, 2 isolated and final, 4 isolated,
 		// final, initial and medial; 0 for the code points between that have none.
-		const string Forms = "1222242424444422224444444400000044444442224";
+		const string Forms = "122224242444442222444444440000004444444224";
 		const char Tatweel = '\u0640', Lam = '\u0644';
 		static readonly Dictionary<char, int[]> letters = new Dictionary<char, int[]>();
 		static readonly Dictionary<char, int> lamAlef = new Dictionary<char, int>
