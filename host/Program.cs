@@ -32,6 +32,7 @@ public static class Host
 	public static void Run(string command)
 	{
 		string[] word = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		GameObject level = GameObject.Find("Terrain");
 		try
 		{
 			switch (word[0])
@@ -65,6 +66,9 @@ public static class Host
 		{
 			Console.WriteLine("usage: wait S | click NAME | tap X Y | drag X Y DX DY S | tilt X Y Z");
 		}
+		// A level that has just been loaded shows itself after its first frame, as in Unity.
+		if (GameObject.Find("Terrain") != level)
+			Frames(1);
 	}
 
 	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
