@@ -2,7 +2,6 @@
 // time, the application, the screen, saved preferences and the log. No window and no rendering.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
