@@ -122,10 +122,7 @@ public class iTween : MonoBehaviour
 			case Kind.RotateTo: transform.eulerAngles = from + amount * now; break;
 			case Kind.RotateAdd: transform.Rotate(amount.x * (now - before), amount.y * (now - before), amount.z * (now - before)); break;
 			case Kind.FadeTo: SetAlpha(alphaFrom + (Number(args, "alpha", 0) - alphaFrom) * now); break;
-			case Kind.Shake:
-				float left = 1 - t;
-				Offset(t >= 1 ? Vector3.zero : new Vector3(Swing(amount.x), Swing(amount.y), Swing(amount.z)) * left);
-				break;
+			case Kind.Shake: Offset(new Vector3(Swing(amount.x), Swing(amount.y), Swing(amount.z)) * (1 - t)); break;
 			case Kind.Punch: Offset(amount * ((float)Math.Sin(t * Math.PI * 4) * (1 - t))); break;
 		}
 	}
