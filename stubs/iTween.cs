@@ -132,7 +132,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Shakes and punches move the object by an offset around wherever it goes, ending at none.</summary>
 	void Offset(Vector3 next)
 	{
-		transform.position += next - offset;
+		transform.localPosition += next - offset;
 		offset = next;
 	}
 
