@@ -110,7 +110,8 @@ public static class Scenes
 		alienObject.AddComponent<SphereCollider>().radius = 1.2f;
 		alienObject.AddComponent<AudioSource>();
 		Obj("alien", alienObject).AddComponent<Animator>();
-		alien.rockSpawn = Obj("rockSpawn", alienObject, new Vector3(0.8f, 2, 0.5f));
+		// The hand lies inside the alien's sphere colliders, as Alien.ThrowRock says.
+		alien.rockSpawn = Obj("rockSpawn", alienObject, new Vector3(0.8f, 1.2f, 0.5f));
 		alien.scoreSpawn = Obj("scoreSpawn", alienObject, new Vector3(0, 3.5f, 0)).transform;
 		alien.prefabScore = score;
 		alien.prefabRock = rock;

@@ -83,6 +83,10 @@ public class Alien : MonoBehaviour {
 			instanceRock.transform.parent = null;
 			instanceRock.GetComponent<Rock2> ().go = true;
 			instanceRock.GetComponent<Collider> ().enabled = true;
+			// Switching the collider off dropped the pairs ignored above, so they are set again.
+			foreach (SphereCollider c in transform.GetComponents<SphereCollider>()) {
+				Physics.IgnoreCollision (instanceRock.GetComponent<Collider> (), c);
+			}
 		}
 	}
 

@@ -31,7 +31,7 @@ public class GameButton : MonoBehaviour {
 			GameObject.Find("Main Camera").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
 			AudioListener.pause=false;
 		}
-		else if (GameObject.Find ("tryagain")) {
+		else if (gameObject == GameObject.Find ("tryagain")) {
 			Application.LoadLevel (1);
 			GameObject.Find ("Main Camera").GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ();
 			AudioListener.pause = false;

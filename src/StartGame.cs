@@ -128,7 +128,7 @@ public class StartGame : MonoBehaviour{
 				// The second column is a row index into keys. For ja, row 2 (Game Over) is scaled
 				// to 0.012. For da and no, row 5 (Paused) is scaled to 0.01.
 				if (PlayerPrefs.GetString ("language").Equals (sizeDependsOnLanguage [j, 0]) && i == int.Parse (sizeDependsOnLanguage [j, 1])) {
-					size = float.Parse (sizeDependsOnLanguage [j, 2]);
+					size = float.Parse (sizeDependsOnLanguage [j, 2], System.Globalization.CultureInfo.InvariantCulture);
 					textObject.transform.localScale = new Vector3 (size, size, 0);
 				} 
 			}
@@ -163,7 +163,7 @@ public class StartGame : MonoBehaviour{
 		// mode.
 		if (!gyroscopeOn) {
 			GameObject.Find ("Main Camera").GetComponent<Gyro>().enabled = false;
-			GameObject.Find ("Main Camera").transform.rotation = new Quaternion (0, 41.08456f, 0, 1);
+			GameObject.Find ("Main Camera").transform.rotation = Quaternion.Euler (0, 41.08456f, 0);
 		} else {
 			GameObject.Find ("Main Camera").GetComponent<JoystickCamera> ().enabled = false;
 			GUICamera.SetActive (false);
@@ -416,7 +416,7 @@ public class StartGame : MonoBehaviour{
 		// Every 0.06 s the red light moves to the next lamp. The others flicker white at random.
 		if (ufolighttime > 0.06f) {
 			ufolighttime = 0.0f;
-			if(ufolightcounter++==ufolights.Length) {
+			if(++ufolightcounter==ufolights.Length) {
 				ufolightcounter=0;
 			}
 		}
@@ -426,7 +426,7 @@ public class StartGame : MonoBehaviour{
 				ufolights[i].color = Color.red;
 			} else { 
 				ufolights[i].color = Color.white;
-				ufolights[i].intensity = Random.Range(5,6);
+				ufolights[i].intensity = Random.Range(5f,6f);
 			}
 		}
 		

@@ -133,13 +133,13 @@ public class StartMenu : MonoBehaviour
             g.GetComponent<TextMesh>().GetComponent<Renderer>().material = f.material;
             g.GetComponent<TextMesh>().text = translation;
 
-            float q = float.Parse(translateKeys[i, 2]);
+            float q = float.Parse(translateKeys[i, 2], System.Globalization.CultureInfo.InvariantCulture);
             // Per-language scale overrides: language code, row index into translateKeys, and
             // scale. For example, Finnish row 3 uses 0.09 instead of 0.1.
             string[,] arr = { { "es", "0", "0.045" }, { "es", "3", "0.06" }, { "fr", "3", "0.075" }, { "it", "0", "0.05" }, { "ja", "3", "0.075" }, { "vi", "3", "0.07" }, { "uk", "3", "0.06" }, { "fi", "0", "0.06" }, { "fi", "3", "0.09" } };
             for (int ii = 0; ii < 9; ii++)
                 if (PlayerPrefs.GetString("language").Equals(arr[ii, 0]) && i == int.Parse(arr[ii, 1]))
-                    q = float.Parse(arr[ii, 2]);
+                    q = float.Parse(arr[ii, 2], System.Globalization.CultureInfo.InvariantCulture);
             g.transform.localScale = new Vector3(q, q, 0);
         }
 
@@ -224,12 +224,11 @@ public class StartMenu : MonoBehaviour
 
     private void Update()
     {
-        // Steps the red light every 0.06 s. The counter takes values 0 through 13, and 13 matches
-        // no light, so each lap has one step with none red.
+        // Steps the red light every 0.06 s, back to the first after the last.
         if ((ufolighttime += Time.deltaTime) > 0.06f)
         {
             ufolighttime = 0.0f;
-            if (ufolightcounter++ == ufolights.Length)
+            if (++ufolightcounter == ufolights.Length)
                 ufolightcounter = 0;
         }
         for (int l = 0; l < ufolights.Length; l++)
@@ -242,7 +241,7 @@ public class StartMenu : MonoBehaviour
             else
             {
                 ufolights[l].color = Color.white;
-                ufolights[l].intensity = Random.Range(5, 6);
+                ufolights[l].intensity = Random.Range(5f, 6f);
             }
         }
         // Spin rates are in degrees per second.

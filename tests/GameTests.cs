@@ -14,6 +14,13 @@ public class GameTests
 		Assert.Equal(new[] { x, y, size, size }, new[] { r.x, r.y, r.width, r.height }, (a, b) => Math.Abs(a - b) < 0.01f);
 	}
 
+	/// <summary>Keeps what its object last collided with.</summary>
+	class Bump : MonoBehaviour
+	{
+		public GameObject with;
+		void OnCollisionEnter(Collision collision) { with = collision.gameObject; }
+	}
+
 	[Fact]
 	public void GameStartsTranslatedLaidOutWithSavedControlsAndAudio()
 	{
@@ -61,9 +68,12 @@ public class GameTests
 		Assert.Equal(0, alien.transform.position.y, 2);
 		Rock2 rock = GameObject.Find("Rock(Clone)").GetComponent<Rock2>();
 		Assert.False(rock.go);
+		Bump bump = rock.gameObject.AddComponent<Bump>();
 		Host.Wait(1.4f);
 		Assert.True(rock.go);
-		Host.Wait(2.5f);
+		Host.Wait(0.1f);
+		Assert.Null(bump.with);
+		Host.Wait(2.4f);
 		Assert.Equal(-3, alien.transform.position.y, 1);
 		Host.Wait(2);
 		Assert.Equal(0, alien.transform.position.y, 1);
@@ -194,6 +204,7 @@ public class GameTests
 		Transform eye = GameObject.Find("Main Camera").transform;
 		Host.Wait(0.1f);
 		float yaw = eye.eulerAngles.y;
+		Assert.Equal(41.08456f, yaw, 2);
 		Host.Run("drag 200 300 72 0 0.5");
 		Assert.Equal(yaw + 2 * 31, eye.eulerAngles.y, 0);
 		Assert.False(eye.GetComponent<MouseLook>().enabled);

@@ -30,6 +30,7 @@ public class MenuTests
 		Play.Fresh(systemLanguage: "es-ES");
 		Assert.Equal("Jugar", Play.Text("Play"));
 		Assert.Equal("Récord : 0", Play.Text("Score"));
+		Assert.Equal(new[] { 0.045f, 0.14f }, new[] { GameObject.Find("Score").transform.localScale.x, GameObject.Find("Play").transform.localScale.x });
 		Assert.Equal("50 %", Play.Text("Percent"));
 		Assert.Equal("Spanish flag", GameObject.Find("LanguagePlane").GetComponent<Renderer>().material.name);
 		Assert.False(Play.Obj("loading").activeSelf);

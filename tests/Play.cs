@@ -10,10 +10,10 @@ using Xunit;
 /// <summary>Drives the program as a player would: the host's start, its commands and its frames.</summary>
 static class Play
 {
-	/// <summary>A first start with empty PlayerPrefs; consent is given unless asked not to be.</summary>
+	/// <summary>A first start with empty PlayerPrefs on a device set to the language; consent is given unless asked not to be.</summary>
 	public static void Fresh(bool consent = true, string systemLanguage = "en-US")
 	{
-		CultureInfo.CurrentUICulture = new CultureInfo(systemLanguage);
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(systemLanguage);
 		PlayerPrefs.DeleteAll();
 		Host.Start();
 		if (consent)

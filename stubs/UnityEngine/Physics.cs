@@ -12,7 +12,14 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool on = true;
+
+		/// <summary>Switching a collider off drops the collisions it was set to ignore, as in Unity.</summary>
+		public bool enabled
+		{
+			get { return on; }
+			set { if (!value) Physics.Forget(this); on = value; }
+		}
 
 		internal virtual float Radius { get { return 0.5f * Scale(); } }
 
@@ -62,6 +69,11 @@ namespace UnityEngine
 		{
 			ignored.Add(Tuple.Create(a, b));
 			ignored.Add(Tuple.Create(b, a));
+		}
+
+		internal static void Forget(Collider c)
+		{
+			ignored.RemoveWhere(pair => pair.Item1 == c || pair.Item2 == c);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit)
