@@ -122,12 +122,20 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls a method of a behaviour by name, as Unity's messages do.</summary>
+		/// <summary>Calls a method of a behaviour by name, as Unity's messages do; like the player, it logs what the method throws and goes on.</summary>
 		internal static void Call(Component target, string method, object arg = null)
 		{
 			MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null)
+			if (m == null)
+				return;
+			try
+			{
 				m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
+			}
+			catch (TargetInvocationException e)
+			{
+				Console.Error.WriteLine(e.InnerException);
+			}
 		}
 
 		internal static void Destroy(Object obj, float delay)
