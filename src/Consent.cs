@@ -35,10 +35,10 @@ public class Consent : MonoBehaviour {
 			rect.FindChild("Text").GetComponent<Text>().fontSize = (int)(rect.sizeDelta.y*0.5f);
 			
 			if (hasImage) {
-				RectTransform IR = rect.FindChild ("Image").GetComponent<RectTransform> ();
+				RectTransform imageRect = rect.FindChild ("Image").GetComponent<RectTransform> ();
 				
-				IR.anchoredPosition = new Vector2 (Screen.height * 0.025f, 0);
-				IR.sizeDelta = new Vector2 (Screen.height * 0.07f, Screen.height * 0.07f);
+				imageRect.anchoredPosition = new Vector2 (Screen.height * 0.025f, 0);
+				imageRect.sizeDelta = new Vector2 (Screen.height * 0.07f, Screen.height * 0.07f);
 			}
 		}
 		else {

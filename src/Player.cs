@@ -110,21 +110,21 @@ public class Player : MonoBehaviour {
 
 				GetComponent<AudioSource> ().PlayOneShot (shootSound);
 				
-		    	RaycastHit h;
-		    	if (Physics.Raycast(beamray.transform.position, beamray.transform.forward * 100, out h, 100.0f, mask.value)) {
+		    	RaycastHit hit;
+		    	if (Physics.Raycast(beamray.transform.position, beamray.transform.forward * 100, out hit, 100.0f, mask.value)) {
 
-				    if(h.collider){
+				    if(hit.collider){
 				    	
-						Debug.Log(h.collider.name);
+						Debug.Log(hit.collider.name);
 
 						// Targets are told apart by the prefix of their object name, so renamed
 						// prefabs stop reacting to hits.
-						if(h.collider.name.StartsWith("Alien")) {
+						if(hit.collider.name.StartsWith("Alien")) {
 
-							instanceStar = (GameObject)Instantiate (prefabStar, h.point, h.collider.gameObject.transform.rotation);
+							instanceStar = (GameObject)Instantiate (prefabStar, hit.point, hit.collider.gameObject.transform.rotation);
 
 							// ensure that the star does not pass through alien while it blows up
-							while(Vector3.Distance(h.collider.gameObject.transform.position,GameObject.Find ("Player").transform.position)*0.75f < Vector3.Distance(instanceStar.transform.position, GameObject.Find ("Player").transform.position))
+							while(Vector3.Distance(hit.collider.gameObject.transform.position,GameObject.Find ("Player").transform.position)*0.75f < Vector3.Distance(instanceStar.transform.position, GameObject.Find ("Player").transform.position))
 							{
 								// Steps the star 1 unit at a time toward the player until it is
 								// within 75% of the alien's distance. For example, an alien 20
@@ -132,17 +132,17 @@ public class Player : MonoBehaviour {
 								instanceStar.transform.position = Vector3.MoveTowards(instanceStar.transform.position, GameObject.Find ("Player").transform.position, 1);
 							}
 
-							h.collider.gameObject.GetComponent<Alien> ().hitAnimal ();
+							hit.collider.gameObject.GetComponent<Alien> ().hitAnimal ();
 
 						} 
-						else if(h.collider.name.StartsWith("Rock")) {
+						else if(hit.collider.name.StartsWith("Rock")) {
 
-							h.collider.gameObject.GetComponent<Rock2> ().hitRock ();
+							hit.collider.gameObject.GetComponent<Rock2> ().hitRock ();
 							
 						}
-						else if(h.collider.name.StartsWith("classicufo")) {
+						else if(hit.collider.name.StartsWith("classicufo")) {
 							
-							h.collider.gameObject.GetComponent<UFO> ().hitUFO ();
+							hit.collider.gameObject.GetComponent<UFO> ().hitUFO ();
 						}
 
 

@@ -94,15 +94,15 @@ public class StartMenu : MonoBehaviour
             languageDialog.SetActive(false);
 
 
-        string temte = "Gyroscope";
+        string usingGyroscope = "Gyroscope";
         if (PlayerPrefs.GetInt("gyroscopeOn") != 1)
         {
-            temte = "Joystick";
+            usingGyroscope = "Joystick";
         }
 
         // Columns are the localization key, the scene object to fill and its base scale. The last
         // key follows the control mode.
-        string[,] translateKeys = new string[4, 3] { { "High Score", "Score", "0.07" }, { "Play", "Play", "0.14" }, { "Sensitivity", "Sensitivity", "0.06" }, { temte, "Gyroscope", "0.1" } };
+        string[,] translateKeys = new string[4, 3] { { "High Score", "Score", "0.07" }, { "Play", "Play", "0.14" }, { "Sensitivity", "Sensitivity", "0.06" }, { usingGyroscope, "Gyroscope", "0.1" } };
         Font f = normal;
         if (PlayerPrefs.GetString("language").Equals("th"))
         {
@@ -119,28 +119,28 @@ public class StartMenu : MonoBehaviour
             {
                 translation = ArabicFixer.Fix(translation);
             }
-            GameObject g = GameObject.Find(translateKeys[i, 1]);
-            bool b = false;
+            GameObject textObject = GameObject.Find(translateKeys[i, 1]);
+            bool useOtherFont = false;
             // These languages use the "other" font, overriding the Thai, Hindi or normal choice.
-            string[] l = { "en", "es", "it", "fr", "de", "nl", "da", "no", "sv", "fi", "et" };
-            foreach (string ll in l)
-                if (ll.Equals(PlayerPrefs.GetString("language")))
-                    b = true;
-            if (b)
+            string[] englishCountries = { "en", "es", "it", "fr", "de", "nl", "da", "no", "sv", "fi", "et" };
+            foreach (string country in englishCountries)
+                if (country.Equals(PlayerPrefs.GetString("language")))
+                    useOtherFont = true;
+            if (useOtherFont)
                 f = other;
-            g.GetComponent<TextMesh>().font = f;
+            textObject.GetComponent<TextMesh>().font = f;
             // The renderer takes the font's material so it samples the same glyph texture.
-            g.GetComponent<TextMesh>().GetComponent<Renderer>().material = f.material;
-            g.GetComponent<TextMesh>().text = translation;
+            textObject.GetComponent<TextMesh>().GetComponent<Renderer>().material = f.material;
+            textObject.GetComponent<TextMesh>().text = translation;
 
-            float q = float.Parse(translateKeys[i, 2], System.Globalization.CultureInfo.InvariantCulture);
+            float size = float.Parse(translateKeys[i, 2], System.Globalization.CultureInfo.InvariantCulture);
             // Per-language scale overrides: language code, row index into translateKeys, and
             // scale. For example, Finnish row 3 uses 0.09 instead of 0.1.
-            string[,] arr = { { "es", "0", "0.045" }, { "es", "3", "0.06" }, { "fr", "3", "0.075" }, { "it", "0", "0.05" }, { "ja", "3", "0.075" }, { "vi", "3", "0.07" }, { "uk", "3", "0.06" }, { "fi", "0", "0.06" }, { "fi", "3", "0.09" } };
+            string[,] sizeDependsOnLanguage = { { "es", "0", "0.045" }, { "es", "3", "0.06" }, { "fr", "3", "0.075" }, { "it", "0", "0.05" }, { "ja", "3", "0.075" }, { "vi", "3", "0.07" }, { "uk", "3", "0.06" }, { "fi", "0", "0.06" }, { "fi", "3", "0.09" } };
             for (int ii = 0; ii < 9; ii++)
-                if (PlayerPrefs.GetString("language").Equals(arr[ii, 0]) && i == int.Parse(arr[ii, 1]))
-                    q = float.Parse(arr[ii, 2], System.Globalization.CultureInfo.InvariantCulture);
-            g.transform.localScale = new Vector3(q, q, 0);
+                if (PlayerPrefs.GetString("language").Equals(sizeDependsOnLanguage[ii, 0]) && i == int.Parse(sizeDependsOnLanguage[ii, 1]))
+                    size = float.Parse(sizeDependsOnLanguage[ii, 2], System.Globalization.CultureInfo.InvariantCulture);
+            textObject.transform.localScale = new Vector3(size, size, 0);
         }
 
         // This appends to the translated text just set, e.g. "High Score : 120". The text is
@@ -197,9 +197,9 @@ public class StartMenu : MonoBehaviour
         dialogShown = false;
     }
 
-    public void showLanguages(bool b)
+    public void showLanguages(bool show)
     {
-        if (b)
+        if (show)
         {
             dialogShown = true;
         }
@@ -209,7 +209,7 @@ public class StartMenu : MonoBehaviour
             // after closing.
             StartCoroutine(Off());
         }
-        languageDialog.SetActive(b);
+        languageDialog.SetActive(show);
     }
 
     public void showLoadingScreen()

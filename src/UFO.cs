@@ -19,13 +19,13 @@ public class UFO : MonoBehaviour
         // The parent must carry the AudioSource.
         transform.parent.GetComponent<AudioSource>().Play();
         // The popup starts at the top of the renderer bounds, minus 0.5.
-        GameObject g = (GameObject)Instantiate(prefabScore, new Vector3(transform.position.x, transform.position.y + transform.GetComponent<Renderer>().bounds.size.y - 0.5f, transform.position.z), transform.rotation);
-        g.transform.eulerAngles -= new Vector3(270, 180, 0);
+        GameObject score = (GameObject)Instantiate(prefabScore, new Vector3(transform.position.x, transform.position.y + transform.GetComponent<Renderer>().bounds.size.y - 0.5f, transform.position.z), transform.rotation);
+        score.transform.eulerAngles -= new Vector3(270, 180, 0);
         // LookAt aims the text's forward axis at the camera. The 180° turn after it keeps the text
         // from reading mirrored.
-        g.transform.LookAt(Camera.main.transform);
-        g.transform.eulerAngles -= new Vector3(0, 180, 0);
-        g.GetComponent<TextMesh>().text = (10).ToString();
+        score.transform.LookAt(Camera.main.transform);
+        score.transform.eulerAngles -= new Vector3(0, 180, 0);
+        score.GetComponent<TextMesh>().text = (10).ToString();
 
         GameObject.Find("Terrain").GetComponent<StartGame>().addPoints(10, false);
 

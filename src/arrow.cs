@@ -24,26 +24,26 @@ public class arrow : MonoBehaviour
 
     void OnMouseDown()
     {
-        int temp = PlayerPrefs.GetInt("Sensitivity");
+        int sensitivity = PlayerPrefs.GetInt("Sensitivity");
 
         // Sensitivity moves in steps of 5 between 5 and 100, e.g. 50 becomes 45. Other object
         // names store the value unchanged but still show the clicked material.
         if (name.Equals("left"))
         {
-            if (temp == 5)
+            if (sensitivity == 5)
                 return;
             else
-                temp -= 5;
+                sensitivity -= 5;
         }
         else if (name.Equals("right"))
         {
-            if (temp == 100)
+            if (sensitivity == 100)
                 return;
             else
-                temp += 5;
+                sensitivity += 5;
         }
 
-        PlayerPrefs.SetInt("Sensitivity", temp);
+        PlayerPrefs.SetInt("Sensitivity", sensitivity);
         GameObject.Find("Percent").GetComponent<TextMesh>().text = PlayerPrefs.GetInt("Sensitivity") + " %";
 
         GetComponent<Renderer>().material = clicked;
