@@ -120,10 +120,9 @@ public class Alien : MonoBehaviour {
 		if (!finishedstart) {
 			startcounter += Time.deltaTime;
 
-			// Example: after 2 s of a 4 s rise, test is 50 and 100 points remain; from 4 s on the
-			// value stays clamped at 50.
-			int test = (int)((startcounter / (float)starttime) * 100f);
-			pointsavailable = 150 - test;
+			// Example: after 2 s of a 4 s rise, 50 points are taken off and 100 remain; from 4 s on
+			// the value stays clamped at 50.
+			pointsavailable = 150 - (int)((startcounter / starttime) * 100f);
 
 			if (pointsavailable < 50) {
 				finishedstart = true;

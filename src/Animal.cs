@@ -79,18 +79,16 @@ public class Animal : MonoBehaviour {
 		GameObject.Find ("Terrain").GetComponent<StartGame> ().clearSpawnPoint (spawnPoint);
 		// Destroys the parent, so the animal must sit under a parent object holding the whole
 		// creature.
-		Destroy (transform.gameObject.transform.parent.gameObject);
+		Destroy (transform.parent.gameObject);
 	}
 
 	void Update() {
 		if (!finishedstart) {
 			startcounter += Time.deltaTime;
 			
-			// Example: 1 s into a 4 s rise gives test 25, so 125 points; below 50 it is clamped
+			// Example: 1 s into a 4 s rise takes 25 off, so 125 points; below 50 it is clamped
 			// and no longer updated.
-			int test = (int)((startcounter / (float)starttime) * 100f);
-			
-			pointsavailable = 150 - test;
+			pointsavailable = 150 - (int)((startcounter / starttime) * 100f);
 			
 			if (pointsavailable < 50) {
 				finishedstart = true;

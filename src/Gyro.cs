@@ -8,9 +8,6 @@ public class Gyro : MonoBehaviour {
 	
 	private Quaternion rotFix;
 
-	public Gyro() {
-	}
-
 	void Start ()
 	{	
 		// Wraps the camera in a new parent so a fixed base rotation can be set while the gyro
@@ -46,8 +43,7 @@ public class Gyro : MonoBehaviour {
 
 	void Update() {
 		if (gyroBool) {
-			Quaternion movement = gyro.attitude * rotFix;
-			transform.localRotation = movement;
+			transform.localRotation = gyro.attitude * rotFix;
 		}
 	}
 }

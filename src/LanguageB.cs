@@ -8,8 +8,6 @@ public class LanguageB : MonoBehaviour {
 		// Ignored while the consent dialog is on screen.
 		if (GameObject.Find ("Consent"))
 			return;
-		StartMenu menu;
-		menu= (StartMenu)GameObject.Find("Terrain").GetComponent<StartMenu>();
-		menu.showLanguages(true);
+		GameObject.Find("Terrain").GetComponent<StartMenu>().showLanguages(true);
 	}
 }

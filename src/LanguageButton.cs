@@ -18,8 +18,7 @@ public class LanguageButton : MonoBehaviour {
 	void OnMouseUp() {
 		transform.FindChild ("name").GetComponent<TextMesh> ().color = Color.white;
 		
-		StartMenu menu;
-		menu= (StartMenu)GameObject.Find("Terrain").GetComponent<StartMenu>();
+		StartMenu menu = GameObject.Find("Terrain").GetComponent<StartMenu>();
 		menu.showLanguages(false);
 		menu.changeLanguage(transform.name);
 	}

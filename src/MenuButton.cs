@@ -7,11 +7,11 @@ public class MenuButton : MonoBehaviour {
 	public TextMesh text;
 	private bool loading;
 
-	private GameObject parent;
+	private GameObject textObject;
 
 	void Start () {
 		// Compares menu objects by the text object's GameObject, not by this button's own.
-		parent = ((TextMesh)text).gameObject;
+		textObject = text.gameObject;
 
 		if (PlayerPrefs.GetInt ("gyroscopeOn") == 1) {
 			// Puts the sensitivity control in the same place the gyroscope toggle moves it to when
@@ -24,10 +24,7 @@ public class MenuButton : MonoBehaviour {
 		if (GameObject.Find ("Consent"))
 			return;
 
-		StartMenu menu;
-		menu= (StartMenu)GameObject.Find("Terrain").GetComponent<StartMenu>();
-
-		if (menu.dialogShown) {
+		if (GameObject.Find("Terrain").GetComponent<StartMenu>().dialogShown) {
 			return;
 		}
 
@@ -39,15 +36,12 @@ public class MenuButton : MonoBehaviour {
 		if (GameObject.Find ("Consent"))
 			return;
 
-		StartMenu menu;
-		menu= (StartMenu)GameObject.Find("Terrain").GetComponent<StartMenu>();
-		
 		// loading blocks repeated Play taps while the next level loads.
-		if (loading || menu.dialogShown) {
+		if (loading || GameObject.Find("Terrain").GetComponent<StartMenu>().dialogShown) {
 			return;
 		}
 
-		if (parent==(GameObject)GameObject.Find("Play")) {
+		if (textObject==GameObject.Find("Play")) {
 			loading=true;
 
 			GameObject.Find("Terrain").GetComponent<StartMenu>().showLoadingScreen();
@@ -56,7 +50,7 @@ public class MenuButton : MonoBehaviour {
 
 			GameObject.Find("Camera").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
 		}
-		else if (parent==(GameObject)GameObject.Find("Gyroscope")) {
+		else if (textObject==GameObject.Find("Gyroscope")) {
 				
 			if (PlayerPrefs.GetInt ("gyroscopeOn") == 1) {
 				// Label shows the new mode after the toggle, taken from the localized text.
@@ -77,7 +71,7 @@ public class MenuButton : MonoBehaviour {
 				GameObject.Find ("Gyroscope").GetComponent<TextMesh> ().text = ArabicFixer.Fix (GameObject.Find ("Gyroscope").GetComponent<TextMesh> ().text);
 			}
 		}
-		else if (parent==(GameObject)GameObject.Find("Quit")) {
+		else if (textObject==GameObject.Find("Quit")) {
 			Application.Quit();
 		}
 

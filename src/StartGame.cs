@@ -482,7 +482,7 @@ public class StartGame : MonoBehaviour{
 			}
 			if (byPass <= 50) {
 				//set the spawn
-				GameObject spawn = GameObject.Find ("Spawn" + (pos + 1).ToString ()) as GameObject;     
+				GameObject spawn = GameObject.Find ("Spawn" + (pos + 1).ToString ());     
 				instanceAnimal = (GameObject)Instantiate (prefabAnimal, spawn.transform.position, spawn.transform.rotation);       
 				//pass the unique position in the spawns array to the Alien class
 				instanceAnimal.GetComponentInChildren<Alien> ().spawnPoint = pos;

@@ -25,7 +25,7 @@ public class UFO : MonoBehaviour
         // from reading mirrored.
         score.transform.LookAt(Camera.main.transform);
         score.transform.eulerAngles -= new Vector3(0, 180, 0);
-        score.GetComponent<TextMesh>().text = (10).ToString();
+        score.GetComponent<TextMesh>().text = 10.ToString();
 
         GameObject.Find("Terrain").GetComponent<StartGame>().addPoints(10, false);
 
