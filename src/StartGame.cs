@@ -91,7 +91,7 @@ public class StartGame : MonoBehaviour{
 			f = hindi;
 		}
 		
-		for (int i=0; i<8; i++) {   
+		for (int i=0; i<keys.GetLength(0); i++) {   
 			string text = lm.GetTextValue (keys [i, 0]);
 			if (PlayerPrefs.GetString ("language").Equals ("ar") || PlayerPrefs.GetString ("language").Equals ("fa")) {
 				// Arabic and Persian text is reshaped before display, and the same step is
@@ -124,7 +124,7 @@ public class StartGame : MonoBehaviour{
 				{"no","5","0.01"}
 			};
 			
-			for (int j=0; j<3; j++) {
+			for (int j=0; j<sizeDependsOnLanguage.GetLength(0); j++) {
 				// The second column is a row index into keys. For ja, row 2 (Game Over) is scaled
 				// to 0.012. For da and no, row 5 (Paused) is scaled to 0.01.
 				if (PlayerPrefs.GetString ("language").Equals (sizeDependsOnLanguage [j, 0]) && i == int.Parse (sizeDependsOnLanguage [j, 1])) {
@@ -198,7 +198,7 @@ public class StartGame : MonoBehaviour{
 
 		//set hearts position and size
 		float heartSize = Screen.width*0.05f;
-		for (int i=0; i<5; i++) {
+		for (int i=0; i<hearts.Length; i++) {
 			hearts[i]  = GameObject.Find("heart"+(i+1)).GetComponent<GUITexture>();
 			// Heart i sits (5 - i) × 1.25 heart widths left of the right edge, so heart 4 is
 			// rightmost.
@@ -213,7 +213,7 @@ public class StartGame : MonoBehaviour{
 		pauseGame.SetActive (false);
 		
 		//16 spawn points for animals
-		for (int i=0; i<16; i++) {
+		for (int i=0; i<freeSlots.Length; i++) {
 			freeSlots[i] = true;
 		}     
 		
@@ -472,12 +472,12 @@ public class StartGame : MonoBehaviour{
 		//if some spawn points are free then randomly select one and spawn something there
 		counter += Time.deltaTime;
 		if (counter > waitTime) {
-			int pos = Random.Range (0, 16);
+			int pos = Random.Range (0, freeSlots.Length);
 			int byPass = 0;
 			// Tries up to 52 random slots in total. If all are taken, this spawn is skipped but
 			// the timer still resets.
 			while (!freeSlots [pos] && byPass<=50) {
-				pos = Random.Range (0, 16);
+				pos = Random.Range (0, freeSlots.Length);
 				byPass++;
 			}
 			if (byPass <= 50) {

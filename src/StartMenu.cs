@@ -42,10 +42,10 @@ public class StartMenu : MonoBehaviour
         GameObject.Find("Percent").GetComponent<TextMesh>().text = PlayerPrefs.GetInt("Sensitivity") + " %";
 
         // Each row holds the scene object name, the native name shown on the button and the
-        // language code. Loops elsewhere hard-code 38, so they must match the row count.
+        // language code.
         languages = new string[38, 3] { { "English", "English", "en" }, { "Spanish", "español", "es" }, { "French", "français", "fr" }, { "German", "Deutsch", "de" }, { "Arabic", "العربية", "ar" }, { "Italian", "italiano", "it" }, { "Portuguese", "português", "pt" }, { "Farsi", "فارسی", "fa" }, { "Chinese", "中国的", "zh-CHS" }, { "Japanese", "日本の", "ja" }, { "Korean", "한국의", "ko" }, { "Vietnamese", "Việt", "vi" }, { "Turkish", "Türk", "tr" }, { "Hindi", "हिंदी", "hi" }, { "Thai", "ภาษาไทย", "th" }, { "Russian", "русский", "ru" }, { "Swahili", "Kiswahili", "sw" }, { "Romanian", "român", "ro" }, { "Malaysian", "Melayu", "ms" }, { "Greek", "ελληνικά", "el" }, { "Indonesian", "Indonesia", "id" }, { "Polish", "polski", "pl" }, { "Dutch", "Nederlands", "nl" }, { "Belarusian", "беларускі", "be" }, { "Danish", "dansk", "da" }, { "Hungarian", "magyar", "hu" }, { "Latvian", "Latvijas", "lv" }, { "Lithuanian", "Lietuvos", "lt" }, { "Norwegian", "norsk", "no" }, { "Slovak", "slovenská", "sk" }, { "Slovenian", "slovenščina", "sl" }, { "Ukrainian", "Український", "uk" }, { "Swedish", "Svenska", "sv" }, { "Bulgarian", "български", "bg" }, { "Czech", "čeština", "cs" }, { "Croatian", "hrvatski", "hr" }, { "Finnish", "suomalainen", "fi" }, { "Estonian", "eesti", "et" } };
         // Every scene object named in column 0 needs a "name" child with a TextMesh.
-        for (int i = 0; i < 38; i++)
+        for (int i = 0; i < languages.GetLength(0); i++)
             GameObject.Find(languages[i, 0]).transform.FindChild("name").GetComponent<TextMesh>().text = languages[i, 1];
 
         // Arabic and Farsi are passed through ArabicFixer so the TextMesh draws them right-to-left
@@ -85,7 +85,7 @@ public class StartMenu : MonoBehaviour
         // still active until Start hides it.
         if (languageDialog)
             languageDialog.SetActive(true);
-        for (int i = 0; i < 38; i++)
+        for (int i = 0; i < languages.GetLength(0); i++)
             if (languages[i, 2].Equals(PlayerPrefs.GetString("language")))
             {
                 GameObject.Find("LanguageButton").transform.FindChild("LanguagePlane").GetComponent<Renderer>().material = GameObject.Find(languages[i, 0]).transform.FindChild("flag").GetComponent<Renderer>().material;
@@ -112,7 +112,7 @@ public class StartMenu : MonoBehaviour
         {
             f = hindi;
         }
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < translateKeys.GetLength(0); i++)
         {
             string translation = lm.GetTextValue(translateKeys[i, 0]);
             if (PlayerPrefs.GetString("language").Equals("ar")||PlayerPrefs.GetString("language").Equals("fa"))
@@ -137,7 +137,7 @@ public class StartMenu : MonoBehaviour
             // Per-language scale overrides: language code, row index into translateKeys, and
             // scale. For example, Finnish row 3 uses 0.09 instead of 0.1.
             string[,] sizeDependsOnLanguage = { { "es", "0", "0.045" }, { "es", "3", "0.06" }, { "fr", "3", "0.075" }, { "it", "0", "0.05" }, { "ja", "3", "0.075" }, { "vi", "3", "0.07" }, { "uk", "3", "0.06" }, { "fi", "0", "0.06" }, { "fi", "3", "0.09" } };
-            for (int ii = 0; ii < 9; ii++)
+            for (int ii = 0; ii < sizeDependsOnLanguage.GetLength(0); ii++)
                 if (PlayerPrefs.GetString("language").Equals(sizeDependsOnLanguage[ii, 0]) && i == int.Parse(sizeDependsOnLanguage[ii, 1]))
                     size = float.Parse(sizeDependsOnLanguage[ii, 2], System.Globalization.CultureInfo.InvariantCulture);
             textObject.transform.localScale = new Vector3(size, size, 0);
@@ -182,7 +182,7 @@ public class StartMenu : MonoBehaviour
     public void changeLanguage(string objectName)
     {
         // objectName must match column 0, the English name.
-        for (int i = 0; i < 38; i++)
+        for (int i = 0; i < languages.GetLength(0); i++)
             if (languages[i, 0].Equals(objectName))
             {
                 lm.ChangeLanguage(languages[i, 2]);
