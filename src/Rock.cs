@@ -41,7 +41,7 @@ public class Rock : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		//#1 if rock goes off the screen, delete it
+		//if rock goes off the screen, delete it
 		if(gameObject.transform.position.y<0.8f) {
 			// Below a height of 0.8 the rock counts as off screen.
 			Destroy(gameObject);

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level 1: jobs 8 to 18.</summary>
+/// <summary>Level 1: the game.</summary>
 public class GameTests
 {
 	static GameObject ufo { get { return GameObject.Find("classicufo"); } }

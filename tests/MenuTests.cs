@@ -3,7 +3,7 @@ using SmartLocalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level 0: jobs 1 to 7.</summary>
+/// <summary>Level 0: the menu.</summary>
 public class MenuTests
 {
 	[Fact]

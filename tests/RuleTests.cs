@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that play rests on: points, spawn pace, shot cooldown, lives and the high score.</summary>
 public class RuleTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17 and 18: components that no level places, put into a running game.</summary>
+/// <summary>The Animal and the launched Rock: components that no level places, put into a running game.</summary>
 public class UnplacedTests
 {
 	/// <summary>A launched rock as a prefab: Rock, a collider, a rigid body and a renderer.</summary>
